@@ -84,7 +84,7 @@ public class FollowCharacters : MonoBehaviour
         // distance.
         center = (boundingBoxTopLeftPoint + boundingBoxBottomRightPoint) / 2;
         float horizotnalDistance = boundingBoxBottomRightPoint.x - boundingBoxTopLeftPoint.x;
-        float verticalDistance = boundingBoxBottomRightPoint.y - boundingBoxBottomRightPoint.y;
+        float verticalDistance = boundingBoxTopLeftPoint.y - boundingBoxBottomRightPoint.y;
         // Wider spreads push the camera further back along z; e.g. minimalDistance -10, width 20,
         // horizontalPush 0.5 gives z = -10 - 10 = -20.
         float cameraDistance = minimalDistance - System.Math.Max(horizotnalDistance * horizontalPush, verticalDistance * verticalPush);

@@ -153,6 +153,17 @@ public class ScriptTests
 	}
 
 	[Fact]
+	public void VerticalSpreadPullsTheCameraBack()
+	{
+		NewPlayer(0, 0);
+		NewPlayer(0, 20);
+		FollowCharacters follow = NewCamera(verticalPush: 0.5f);
+		follow.gameObject.SendMessage("FixedUpdate");
+		// Box from y 22 down to -1: z = -10 - 23 * 0.5.
+		AssertAt(new Vector3(0, 10.5f, -21.5f), follow.transform.position);
+	}
+
+	[Fact]
 	public void ItemsWidenTheBoxOnlyWhenFollowed()
 	{
 		NewPlayer(0, 0);
