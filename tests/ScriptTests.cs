@@ -118,7 +118,7 @@ public class ScriptTests
 		return player;
 	}
 
-	static FollowCharacters NewCamera(float verticalPush = 0)
+	static FollowCharacters NewCamera()
 	{
 		GameObject go = new GameObject("Camera");
 		go.transform.position = new Vector3(100, 100, 100);
@@ -127,7 +127,6 @@ public class ScriptTests
 		follow.adjustmentSpeed = 1;
 		follow.followPlayers = true;
 		follow.horizontalPush = 0.5f;
-		follow.verticalPush = verticalPush;
 		follow.minimalDistance = -10;
 		go.SendMessage("Start");
 		return follow;
@@ -150,17 +149,13 @@ public class ScriptTests
 		follow.gameObject.SendMessage("FixedUpdate");
 		// Box from x 0 to 10, y 2 (raised by the height) down to -1 (lowered by half of it).
 		AssertAt(new Vector3(5, 0.5f, -15), follow.transform.position);
-	}
 
-	[Fact]
-	public void VerticalSpreadPullsTheCameraBack()
-	{
-		NewPlayer(0, 0);
+		// A player above: the box runs from y 22 down to -1, so z = -10 - 23 * 0.5.
 		NewPlayer(0, 20);
-		FollowCharacters follow = NewCamera(verticalPush: 0.5f);
+		follow.verticalPush = 0.5f;
+		follow.gameObject.SendMessage("Start");
 		follow.gameObject.SendMessage("FixedUpdate");
-		// Box from y 22 down to -1: z = -10 - 23 * 0.5.
-		AssertAt(new Vector3(0, 10.5f, -21.5f), follow.transform.position);
+		AssertAt(new Vector3(5, 10.5f, -21.5f), follow.transform.position);
 	}
 
 	[Fact]
