@@ -34,15 +34,15 @@ follow.verticalPush = 0.5f;
 follow.minimalDistance = -10;
 
 // Every Awake before any Start, as the engine does.
-foreach (GameObject go in GameObject.scene.ToArray()) go.SendMessage("Awake");
-foreach (GameObject go in GameObject.scene.ToArray()) go.SendMessage("Start");
+Broadcast("Awake");
+Broadcast("Start");
 Console.WriteLine($"music: {fx.bgSource.clip.name}, playing: {fx.bgSource.isPlaying}");
 
 Time.deltaTime = 0.02f;
 for (int frame = 0; frame < 100; frame++)
 {
-	foreach (GameObject go in GameObject.scene.ToArray()) go.SendMessage("FixedUpdate");
-	foreach (GameObject go in GameObject.scene.ToArray()) go.SendMessage("Update");
+	Broadcast("FixedUpdate");
+	Broadcast("Update");
 }
 
 fx.soundFxJump();
@@ -52,3 +52,8 @@ foreach (AudioSource source in new[] { fx.fxSource, fx.fxSource01, fx.fxSource02
 	Console.WriteLine($"effect: {source.clip.name}, pitch {source.pitch:F3}, volume {source.volume}");
 Console.WriteLine($"camera after 2 s: {cameraObject.transform.position}");
 Console.WriteLine($"item turned {item.transform.rotation.eulerAngles.y:F1} degrees about Y");
+
+static void Broadcast(string method)
+{
+	foreach (GameObject go in GameObject.scene.ToArray()) go.SendMessage(method);
+}
