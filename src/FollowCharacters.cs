@@ -83,11 +83,11 @@ public class FollowCharacters : MonoBehaviour
         // The center uses only x and y here; z is overwritten on the next lines with the zoom
         // distance.
         center = (boundingBoxTopLeftPoint + boundingBoxBottomRightPoint) / 2;
-        float horizotnalDistance = boundingBoxBottomRightPoint.x - boundingBoxTopLeftPoint.x;
+        float horizontalDistance = boundingBoxBottomRightPoint.x - boundingBoxTopLeftPoint.x;
         float verticalDistance = boundingBoxTopLeftPoint.y - boundingBoxBottomRightPoint.y;
         // Wider spreads push the camera further back along z; e.g. minimalDistance -10, width 20,
         // horizontalPush 0.5 gives z = -10 - 10 = -20.
-        float cameraDistance = minimalDistance - System.Math.Max(horizotnalDistance * horizontalPush, verticalDistance * verticalPush);
+        float cameraDistance = minimalDistance - System.Math.Max(horizontalDistance * horizontalPush, verticalDistance * verticalPush);
         center.z = cameraDistance;
 
         // A new offset is drawn every step, but it is applied only on steps where frameNumber is a
